@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class instructions : MonoBehaviour {
+
+    public void click()
+    {
+        SceneManager.LoadScene("instructions");
+    }
+}

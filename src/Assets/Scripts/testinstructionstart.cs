@@ -1,0 +1,39 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class instructionsend : MonoBehaviour {
+
+    // Use this for initialization
+    void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+        foreach (Touch touch in Input.touches)
+        {
+            if (touch.position.x >= 0)
+            {
+                SceneManager.LoadScene("start");
+            }
+
+
+        }
+
+        bool left = false;
+        if (Input.GetKeyDown(KeyCode.Space))
+        {
+            left = true;
+        }
+        if (left == true)
+        {
+            SceneManager.LoadScene("start");
+        }
+        if (Input.GetKeyUp(KeyCode.Space))
+        {
+            left = false;
+        }
+
+    }
+}
