@@ -1,7 +1,8 @@
 // A plain stand-in for the Unity engine and Unity Ads, not Unity itself: only the members that the
 // scripts in src/Assets/Scripts call, plus what the example and the tests use to play the editor's part:
 // Engine (scenes and frames), Input.Press and Input.Release, Animator.stopped, PlayerPrefs.DeleteAll
-// and Advertisement.shown. The placeholder ad service is always ready and only counts the ads it shows.
+// and Advertisement.shown and ready. The placeholder ad service is ready unless a test says otherwise, and
+// only counts the ads it shows.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -260,11 +261,12 @@ namespace UnityEngine.Advertisements
     public static class Advertisement
     {
         public static int shown;
+        public static bool ready = true;
         public static bool isShowing { get { return false; } }
 
         public static bool IsReady()
         {
-            return true;
+            return ready;
         }
 
         public static void Show()

@@ -12,6 +12,7 @@ public class GameTests
         Scenes.Register();
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1;
+        Advertisement.ready = true;
         SceneManager.LoadScene(scene);
         Engine.Load();
     }
@@ -222,6 +223,16 @@ public class GameTests
         Program.Run("click:Play");
         Program.Run("300");
         Program.Run("click:restart");
+        Assert.Equal("start", Engine.scene);
+        Assert.Equal(ads + 1, Advertisement.shown);
+        Assert.Equal(0, PlayerPrefs.GetInt("ads"));
+        PlayerPrefs.SetInt("ads", 10);
+        Advertisement.ready = false;
+        Program.Run("click:Play");
+        Program.Run("300");
+        Program.Run("click:restart 99");
+        Assert.Equal("sticksprint", Engine.scene);
+        Program.Run("1");
         Assert.Equal("start", Engine.scene);
         Assert.Equal(ads + 1, Advertisement.shown);
         Assert.Equal(0, PlayerPrefs.GetInt("ads"));

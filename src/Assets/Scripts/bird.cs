@@ -228,15 +228,16 @@ public class Bird : MonoBehaviour
                 }
                 if (adshown)
                 {
+                    PlayerPrefs.SetInt("ads", 0);
                     SceneManager.LoadScene("start");
                 }
 
                 if (timeout >= 100 && Advertisement.isShowing == false)
                 {
+                    PlayerPrefs.SetInt("ads", 0);
                     SceneManager.LoadScene("start");
 
                 }
-                PlayerPrefs.SetInt("ads", 0);
 
             }
             else
