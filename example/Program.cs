@@ -58,8 +58,8 @@ public static class Scenes
         AddButton(new GameObject("pause"), bird.pause, 1);
         AddButton(new GameObject("play"), bird.play, 0);
         AddButton(new GameObject("restart"), bird.restart, 0);
-        Label<NewBehaviourScript>("score");
-        Label<NewBehaviourScript1>("highscore");
+        Label<ScoreCounter>("score");
+        Label<MainHighScoreCounter>("highscore");
     }
 
     static GameObject Place(string name, float x, float y, float z)

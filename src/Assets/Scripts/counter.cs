@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class NewBehaviourScript : MonoBehaviour {
+public class ScoreCounter : MonoBehaviour {
     Text txt;
     int currentscore;
 	// Use this for initialization

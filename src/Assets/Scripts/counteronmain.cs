@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class NewBehaviourScript1 : MonoBehaviour {
+public class MainHighScoreCounter : MonoBehaviour {
     Text txt;
     int currentscore;
     // Use this for initialization

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
-public class NewBehaviourScript2 : MonoBehaviour {
+public class CurrentScore : MonoBehaviour {
     
 
     // Use this for initialization
