@@ -20,7 +20,7 @@ public class Bird : MonoBehaviour
     float upperx;
     public bool running;
     public float speeds = 2;
-    public int currentScore;
+    public int highScore;
     int timeout;
     void Start ()
     {
@@ -198,7 +198,7 @@ public class Bird : MonoBehaviour
             PlayerPrefs.SetInt("hs", times);
         }
 
-        currentScore = PlayerPrefs.GetInt("hs");
+        highScore = PlayerPrefs.GetInt("hs");
 
         if (transform.position.y <= -5f)
         {

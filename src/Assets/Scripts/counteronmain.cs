@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class MainHighScoreCounter : MonoBehaviour {
     Text txt;
-    int currentscore;
+    int highscore;
     // Use this for initialization
     void Start()
     {
@@ -14,7 +14,7 @@ public class MainHighScoreCounter : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        currentscore = GameObject.Find("walk1").GetComponent<Bird>().currentScore / 100;
-        txt.text = "HighScore : " + currentscore;
+        highscore = GameObject.Find("walk1").GetComponent<Bird>().highScore / 100;
+        txt.text = "HighScore : " + highscore;
     }
 }
