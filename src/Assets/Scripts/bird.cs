@@ -9,7 +9,7 @@ public class Bird : MonoBehaviour
     bool adshown;
     public bool restarting;
 
-    int g;
+    int gravityFrames;
     bool jumping = true;
     bool left = false;
     bool right = false;
@@ -76,7 +76,7 @@ public class Bird : MonoBehaviour
             speeds = speeds + 0.0005f;
             if (jumping == true)
             {
-                transform.Translate(Vector3.up * Time.deltaTime * (float)force);
+                transform.Translate(Vector3.up * Time.deltaTime * force);
             }
             if (Input.GetKeyDown("space") && jumping == false)
             {
@@ -87,15 +87,15 @@ public class Bird : MonoBehaviour
             }
             if(force != -5)
             {
-                if (g == 4)
+                if (gravityFrames == 4)
                 {
                     force--;
-                    g = 0;
+                    gravityFrames = 0;
 
                 }
                 else
                 {
-                    g++;
+                    gravityFrames++;
                 }
                 
             }
