@@ -21,18 +21,18 @@ public class instructionsend : MonoBehaviour {
 
         }
 
-        bool left = false;
+        bool pressed = false;
         if (Input.GetKeyDown(KeyCode.Space))
         {
-            left = true;
+            pressed = true;
         }
-        if (left == true)
+        if (pressed == true)
         {
             SceneManager.LoadScene("start");
         }
         if (Input.GetKeyUp(KeyCode.Space))
         {
-            left = false;
+            pressed = false;
         }
 
     }
