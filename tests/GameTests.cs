@@ -186,7 +186,7 @@ public class GameTests
         Program.Run("300");
         Assert.False(GameObject.Find("walk1").GetComponent<Bird>().running);
         Assert.True(GameObject.Find("walk1").GetComponent<Animator>().stopped);
-        Assert.Equal(new Vector3(0, 0, 0), Find("Gameover").position);
+        Assert.Equal(Vector3.zero, Find("Gameover").position);
         Assert.False(Shown("pause") || Shown("play"));
         Assert.True(Shown("restart"));
         Vector3 grid = Find("grid1").position, ground = Find("2").position;
@@ -203,7 +203,7 @@ public class GameTests
         Assert.Equal(new Vector3(0, 1, 0), Find("walk1").position);
         Assert.Equal(new Vector3(7, -2, 0), Find("grid1").position);
         Assert.True(Shown("play") && !Shown("pause"));
-        Assert.Equal(new Vector3(0, 0, 0), Find("Gameover").position);
+        Assert.Equal(Vector3.zero, Find("Gameover").position);
         Program.Run("click:play");
         Assert.True(Find("walk1").position.y < 1 && Find("grid1").position.x < 7);
         Assert.Equal(-20, Find("Gameover").position.z);

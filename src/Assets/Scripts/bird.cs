@@ -204,14 +204,14 @@ public class Bird : MonoBehaviour
         {
             running = false;
             GetComponent<Animator>().Stop();
-            GameObject.Find("Gameover").transform.position = new Vector3(0, 0, 0);
+            GameObject.Find("Gameover").transform.position = Vector3.zero;
         }
 
         if(running == false)
         {
-            GameObject.Find("pause").transform.localScale = new Vector3(0, 0, 0);
-            GameObject.Find("play").transform.localScale = new Vector3(0, 0, 0);
-            GameObject.Find("restart").transform.localScale = new Vector3(1, 1, 1);
+            GameObject.Find("pause").transform.localScale = Vector3.zero;
+            GameObject.Find("play").transform.localScale = Vector3.zero;
+            GameObject.Find("restart").transform.localScale = Vector3.one;
         }
 
 
@@ -254,16 +254,16 @@ public class Bird : MonoBehaviour
     public void pause()
     {
 
-        GameObject.Find("play").transform.localScale = new Vector3(1, 1, 1);
-        GameObject.Find("pause").transform.localScale = new Vector3(0, 0, 0);
-        GameObject.Find("Gameover").transform.position = new Vector3(0, 0, 0);
+        GameObject.Find("play").transform.localScale = Vector3.one;
+        GameObject.Find("pause").transform.localScale = Vector3.zero;
+        GameObject.Find("Gameover").transform.position = Vector3.zero;
         Time.timeScale = 0.0f;
     }
 
     public void play()
     {
-        GameObject.Find("pause").transform.localScale = new Vector3(1, 1, 1);
-        GameObject.Find("play").transform.localScale = new Vector3(0, 0, 0);
+        GameObject.Find("pause").transform.localScale = Vector3.one;
+        GameObject.Find("play").transform.localScale = Vector3.zero;
         GameObject.Find("Gameover").transform.position = new Vector3(0, 0, -20);
         Time.timeScale = 1.0f;
 
